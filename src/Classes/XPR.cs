@@ -267,6 +267,9 @@ namespace HockeyServer
           xpTransitionFactory.GetTransition(0, out m_xpTransFadeMain);
           m_xpTransFadeMain.Duration = 3;
 
+          m_xpEngine.GetMaterialByName("VisitorLogo", ref m_xpMatVisitorLogo);
+          m_xpEngine.GetMaterialByName("HomeLogo", ref m_xpMatHomeLogo);
+
           m_dctScenes = new Dictionary<string, SceneObj>();
         }
         
@@ -2328,11 +2331,42 @@ namespace HockeyServer
     //-----------------------------------------------------------------
     public void PowerPlayOn(string strTeam, string strPct, string strRank, string strSuccess, string strAttempts, bool bWait)
     {
+      xpScene objScene = getScene("PowerPlayScene", "PowerPlayOn");
+      if (objScene == null) return;
+
+      try
+      {
+        bool bIsOnline = objScene.IsOnline;
+        if (bIsOnline == false) objScene.SetOnline();
+
+        m_xpEngine.Lock();
+
+        xpMaterial objTeamLogo = null;
+        if (strTeam == vteamFull) objTeamLogo = m_xpMatVisitorLogo;
+        else if (strTeam == hteamFull) objTeamLogo = m_xpMatHomeLogo;
+
+        setSceneMatValue(objScene, "TeamLogoImg", objTeamLogo);
+        setSceneTextValue(objScene, "HeadTitletxt", strTeam);
+        setSceneTextValue(objScene, "InfoTxt1", strPct);
+        setSceneTextValue(objScene, "InfoTxt2", strRank);
+        setSceneTextValue(objScene, "InfoTxt3", strSuccess);
+        setSceneTextValue(objScene, "InfoTxt4", strAttempts);
+
+        m_xpEngine.UnLock();
+
+        if (bIsOnline == false)
+          objScene.SceneDirector.PlayRange(0, 25, bWait);
+      }
+      catch (Exception er)
+      {
+        ErrorLog.Log(ErrorLogType._ERROR, "PowerPlayOn failed. Reason: " + er.Message);
+      }
     }
 
     //-----------------------------------------------------------------
     public void PowerPlayOff()
     {
+      setSceneOffline("PowerPlayScene", "PowerPlayOff", 25, 0);
     }
 
     //-----------------------------------------------------------------
@@ -5441,7 +5475,11 @@ namespace HockeyServer
     private bool setSceneSponsorLogo(xpScene objScene, string strLogoName, string strSponsorFile, string strActionName)
     {
       xpBaseObject objBaseObj = getSceneObject(objScene, strLogoName);
-      if (objBaseObj == null) ErrorLog.Log(ErrorLogType._ERROR, strActionName + ": Unable to get object for '" + strLogoName + "'");
+      if (objBaseObj == null)
+      {
+        ErrorLog.Log(ErrorLogType._ERROR, strActionName + ": Unable to get object for '" + strLogoName + "'");
+        return false;
+      }
 
       xpMaterial objLogoMat = null;
       if (objBaseObj.GetMaterial(0, out objLogoMat) == false)
@@ -5483,7 +5521,11 @@ namespace HockeyServer
     private bool setSceneHeadshot(xpScene objScene, string strHeadshotName, string strHeadshotFile, string strHSFolder, string strActionName)
     {
       xpBaseObject objBaseObj = getSceneObject(objScene, strHeadshotName);
-      if (objBaseObj == null) ErrorLog.Log(ErrorLogType._ERROR, strActionName + ": Unable to get object for '" + strHeadshotName + "'");
+      if (objBaseObj == null)
+      {
+        ErrorLog.Log(ErrorLogType._ERROR, strActionName + ": Unable to get object for '" + strHeadshotName + "'");
+        return false;
+      }
 
       xpMaterial objHeadshotMat = null;
       if (objBaseObj.GetMaterial(0, out objHeadshotMat) == false)

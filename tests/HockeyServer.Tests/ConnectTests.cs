@@ -12,10 +12,7 @@ namespace HockeyServer.Tests
     {
       Assert.True(Remote.IsOpened(CLIENT_ID));
       Assert.True(Online("ChromaKey"));
-      xpMaterial objKey, objGreen = null;
-      Obj("ChromaKey", "Key").GetMaterial(0, out objKey);
-      new xpEngineClass().GetMaterialByName("GreenKey", ref objGreen);
-      Assert.Same(objGreen, objKey);
+      Assert.Same(ProjectMaterial("GreenKey"), Material("ChromaKey", "Key"));
 
       Remote.BugOn(false);
       xpScene objKeyScene = Scene("ChromaKey"), objBugScene = Scene("Score Bar");

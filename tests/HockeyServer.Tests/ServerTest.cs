@@ -41,11 +41,36 @@ namespace HockeyServer.Tests
     {
       string strErrMsg = string.Empty;
       Assert.True(Remote.Open(4, CLIENT_ID, ref strErrMsg), strErrMsg);
+      NewGame();
     }
 
     public void Dispose()
     {
       Remote.Close(CLIENT_ID);
+    }
+
+    //-----------------------------------------------------------------
+    // The one XPR keeps the game between clients: each test starts a game of its own
+    private static void NewGame()
+    {
+      Remote.animateOff = false;
+      Remote.playoffs = false;
+      Remote.periodType = string.Empty;
+      Remote.showvgoal = Remote.showhgoal = false;
+      for (int nPeriod = 5; nPeriod > 0; nPeriod--)
+      {
+        Remote.periodNum = nPeriod;
+        Remote.vscore = Remote.hscore = Remote.vshots = Remote.hshots = 0;
+        Remote.vppcount = Remote.hppcount = Remote.vppsuccess = Remote.hppsuccess = 0;
+      }
+
+      Remote.vPen1 = Remote.vPen2 = Remote.hPen1 = Remote.hPen2 = 0;
+      Remote.vgoalieout = Remote.hgoalieout = Remote.vdelayedpenalty = Remote.hdelayedpenalty = false;
+      Remote.SBPowerPlayAutoShowStats = false;
+      Remote.ShootoutShotsPerRound = 5;
+      Remote.ClearShootoutResults();
+      Remote.vteamFull = "London Knights";
+      Remote.hteamFull = "Kitchener Rangers";
     }
 
     //-----------------------------------------------------------------
@@ -80,6 +105,30 @@ namespace HockeyServer.Tests
     protected static bool Online(string strScene)
     {
       return Scene(strScene).IsOnline;
+    }
+
+    //-----------------------------------------------------------------
+    protected static xpMaterial Material(string strScene, string strObject)
+    {
+      xpMaterial objMaterial;
+      Obj(strScene, strObject).GetMaterial(0, out objMaterial);
+      return objMaterial;
+    }
+
+    //-----------------------------------------------------------------
+    protected static xpMaterial ProjectMaterial(string strName)
+    {
+      xpMaterial objMaterial = null;
+      new xpEngineClass().GetMaterialByName(strName, ref objMaterial);
+      return objMaterial;
+    }
+
+    //-----------------------------------------------------------------
+    protected static int AnimPosition(string strScene, string strAnim)
+    {
+      xpAnimController anmCtrlr = null;
+      Scene(strScene).GetAnimControllerByName(strAnim, ref anmCtrlr);
+      return anmCtrlr.Position;
     }
 
     //-----------------------------------------------------------------
