@@ -25,6 +25,24 @@ namespace HockeyServer.Tests
 
     //-----------------------------------------------------------------
     [Fact]
+    public void ChromaKeyFollowsTheSetting()
+    {
+      Remote.ChromaKeyOff();
+      Assert.False(Online("ChromaKey"));
+
+      Globals.ChromaKey = "Blue";
+      Remote.ChromaKeyOn();
+      Assert.True(Online("ChromaKey"));
+      Assert.Same(ProjectMaterial("BlueKey"), Material("ChromaKey", "Key"));
+      Assert.True(Visible("ChromaKey", "Key"));
+
+      Globals.ChromaKey = "None";
+      Remote.ChromaKeyOn();
+      Assert.False(Visible("ChromaKey", "Key"));
+    }
+
+    //-----------------------------------------------------------------
+    [Fact]
     public void OpenWithAnotherVersionIsRefused()
     {
       string strErrMsg = string.Empty;

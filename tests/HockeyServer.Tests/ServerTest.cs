@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -19,14 +20,13 @@ namespace HockeyServer.Tests
   public abstract class ServerTest : IDisposable
   {
     protected const string CLIENT_ID = "TestClient";
-    protected static readonly string LeaguesFolder = Path.Combine(Path.GetTempPath(), "HockeyServer.Tests", "Leagues") + Path.DirectorySeparatorChar;
+    protected static readonly string LeaguesFolder = Path.Combine(Path.GetTempPath(), "HockeyServer.Tests." + Process.GetCurrentProcess().Id.ToString()) + Path.DirectorySeparatorChar;
     protected static readonly IHockeyRemote Remote;
 
     static ServerTest()
     {
       Globals.ProjectFile = "HockeyBug.xpf";
       Globals.LeaguesFolder = LeaguesFolder;
-      Globals.ChromaKey = "Green";
 
       TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
       listener.Start();
@@ -39,6 +39,7 @@ namespace HockeyServer.Tests
 
     protected ServerTest()
     {
+      Globals.ChromaKey = "Green";
       string strErrMsg = string.Empty;
       Assert.True(Remote.Open(4, CLIENT_ID, ref strErrMsg), strErrMsg);
       NewGame();
@@ -67,6 +68,7 @@ namespace HockeyServer.Tests
       Remote.vPen1 = Remote.vPen2 = Remote.hPen1 = Remote.hPen2 = 0;
       Remote.vgoalieout = Remote.hgoalieout = Remote.vdelayedpenalty = Remote.hdelayedpenalty = false;
       Remote.SBPowerPlayAutoShowStats = false;
+      Remote.OfficialsShowSponsor = false;
       Remote.ShootoutShotsPerRound = 5;
       Remote.ClearShootoutResults();
       Remote.vteamFull = "London Knights";
@@ -124,11 +126,11 @@ namespace HockeyServer.Tests
     }
 
     //-----------------------------------------------------------------
-    protected static int AnimPosition(string strScene, string strAnim)
+    protected static xpAnimController Anim(string strScene, string strAnim)
     {
       xpAnimController anmCtrlr = null;
       Scene(strScene).GetAnimControllerByName(strAnim, ref anmCtrlr);
-      return anmCtrlr.Position;
+      return anmCtrlr;
     }
 
     //-----------------------------------------------------------------
