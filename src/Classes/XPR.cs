@@ -1279,6 +1279,8 @@ namespace HockeyServer
     {
       if (m_lstShootOuts.Count > 0)
         m_lstShootOuts.Clear();
+
+      m_nSOShotNumGrp = 0;
     }
 
     //-----------------------------------------------------------------
@@ -2107,9 +2109,11 @@ namespace HockeyServer
       xpScene objScene = getScene(strScene, "HeroOn");
       if (objScene == null) return;
 
+      bool bLocked = false;
       try
       {
         m_xpEngine.Lock();
+        bLocked = true;
         
         setSceneTextValue(objScene, "Title", strTitle);
         setSceneTextValue(objScene, "Sub Title", strSubTitle);
@@ -2189,7 +2193,7 @@ namespace HockeyServer
           {
             for (int j = 0; j < nBullets; j++)
             {
-              if (arrLines2[j].Length > 0)
+              if (string.IsNullOrEmpty(arrLines2[j]) == false)
               {
                 setSceneObjectVisible(objScene, arrBullets[i, j], true);
                 setSceneTextValue(objScene, arrBullets[i, j], arrLines2[j]);
@@ -2205,7 +2209,7 @@ namespace HockeyServer
           {
             for (int j = 0; j < nLine; j++)
             {
-              if (tmpArr[j, 0].Length > 0)
+              if (string.IsNullOrEmpty(tmpArr[j, 0]) == false)
               {
                 setSceneObjectVisible(objScene, arrLines[i, j], true);
                 setSceneTextValue(objScene, arrLines[i, j], tmpArr[j, 0] + " - " + tmpArr[j, 1]);
@@ -2240,6 +2244,7 @@ namespace HockeyServer
         }
 
         m_xpEngine.UnLock();
+        bLocked = false;
 
         if (objScene.IsOnline == false)
         {
@@ -2252,6 +2257,7 @@ namespace HockeyServer
       }
       catch (Exception er)
       {
+        if (bLocked == true) m_xpEngine.UnLock();
         ErrorLog.Log(ErrorLogType._ERROR, "HeroOn failed. Reason: " + er.Message);
       }
     }
@@ -4099,6 +4105,8 @@ namespace HockeyServer
         m_bNamesOn = false;
         m_bPlayerOn = false;
         m_bPlayerSBOn = false;
+        m_bLineupsOn = false;
+        m_bSBInfoOn = false;
         m_bPeriodStatsOn = false;
         m_bContestOn = false;
         m_bPromosOn = false;

@@ -27,6 +27,14 @@ namespace HockeyServer.Tests
 
       Remote.HeroOff();
       Assert.False(Online("27 Double Hero Page"));
+
+      // A hero with fewer stats than the page has lines, and no bullet
+      strLog = LogOf(() => Remote.HeroOn("LON", "HERO", "", List(List("Player=John Smith", "Stats0=G", "Value0=20")), false));
+      Assert.DoesNotContain("HeroOn failed", strLog);
+      Assert.True(Online("26 Single Hero Page"));
+      Assert.Equal("G - 20", Text("26 Single Hero Page", "Custom Line 1"));
+      Assert.False(Visible("26 Single Hero Page", "Custom Line 2"));
+      Assert.False(Visible("26 Single Hero Page", "Custom Line 5"));
     }
 
     //-----------------------------------------------------------------
@@ -507,6 +515,17 @@ namespace HockeyServer.Tests
       Remote.FreeAllScenes();
       Remote.ClearAll();
       Assert.True(Online("10 Locator"));
+
+      // The strips on the score bar bring it back on air after a ClearAll
+      Remote.LineupsOn("LON", "FORWARDS", "Smith", "", "", false);
+      Remote.ClearAll();
+      Remote.LineupsOn("LON", "DEFENCE", "Jones", "", "", false);
+      Assert.True(Online("Score Bar"));
+
+      Remote.SBInfoOn(List("Next game Friday"), false);
+      Remote.ClearAll();
+      Remote.SBInfoOn(List("Next game Friday"), false);
+      Assert.True(Online("Score Bar"));
     }
 
     //-----------------------------------------------------------------
