@@ -510,7 +510,7 @@ namespace HockeyServer
 
         bool gotMA = false;
 
-        bool setAccuracy = false;
+        bool bShowExtra = false;
 
         string strPenClock = string.Empty;
         string strVPen1Clock = string.Empty;
@@ -709,15 +709,15 @@ namespace HockeyServer
         }
 
         //v1.0.5 Start
-        string strrPeriod = this.period;
-        string strrPeriodNum = string.Empty;
-        string strrTh = string.Empty;
+        string strPeriod = this.period;
+        string strPeriodNum = string.Empty;
+        string strTh = string.Empty;
 
-        getCurPeriodTextValue(ref strrPeriod, ref strrPeriodNum, ref strrTh, true);
-        if (strrPeriodNum.Length > 0)
-          setSceneTextValue(objScene, "Period", strrPeriodNum + strrTh);
+        getCurPeriodTextValue(ref strPeriod, ref strPeriodNum, ref strTh, true);
+        if (strPeriodNum.Length > 0)
+          setSceneTextValue(objScene, "Period", strPeriodNum + strTh);
         else
-          setSceneTextValue(objScene, "Period", strrPeriod);
+          setSceneTextValue(objScene, "Period", strPeriod);
         //v1.0.5 End
 
         if (objScene.IsOnline == false)
@@ -747,7 +747,7 @@ namespace HockeyServer
             m_bPPShowing = false;
             if (m_bVGoalieOut == false && m_bHGoalieOut == false &&
               m_bVDelayedPenalty == false && m_bHDelayedPenalty == false)
-              setAccuracy = false;
+              bShowExtra = false;
 
             bShowVisTitle = false;
             bShowHomTitle = false;
@@ -758,20 +758,20 @@ namespace HockeyServer
             bShowHomTitle = false;
 
             if (gotMA == true)
-              setAccuracy = true;
+              bShowExtra = true;
           }
           else if (gotMA == false)
           {
             if (m_bVGoalieOut == false && m_bHGoalieOut == false &&
               m_bVDelayedPenalty == false && m_bHDelayedPenalty == false && m_bSBPowerPlayAutoShowStats == false)
-              setAccuracy = false;
+              bShowExtra = false;
             
             if (m_bVGoalieOut == true || m_bHGoalieOut == true || 
               m_bVDelayedPenalty == true || m_bHDelayedPenalty == true)
             {
               bShowVisTitle = false;
               bShowHomTitle = false;
-              setAccuracy = true;
+              bShowExtra = true;
               bShowVisLogo = m_bVGoalieOut == true || m_bVDelayedPenalty == true;
               bShowHomLogo = m_bHGoalieOut == true || m_bHDelayedPenalty == true;
             }
@@ -796,7 +796,7 @@ namespace HockeyServer
               if (m_bSBPowerPlayAutoShowStats == true)
               {
                 setSceneTextValue(objScene, "Custom Text", strSponsor);
-                setAccuracy = true;
+                bShowExtra = true;
               }
               //v1.0.6 End
             }
@@ -816,7 +816,7 @@ namespace HockeyServer
               {
                 bShowVisLogo = false;
                 bShowHomLogo = false;
-                setAccuracy = true;
+                bShowExtra = true;
               }
               else
               {
@@ -841,7 +841,7 @@ namespace HockeyServer
                   }
                   //v1.0.6 End
 
-                  setAccuracy = true;
+                  bShowExtra = true;
                 }
               }
             }
@@ -871,10 +871,10 @@ namespace HockeyServer
         xpAnimController animHOMERed = getSceneAnimController(objScene, "AnimHOMERed");
         xpAnimController animVISRed = getSceneAnimController(objScene, "AnimVISRed");
         xpAnimController animInfo = getSceneAnimController(objScene, "AnimInfo");
-        bool bHOMErOn = getAnimControllerState(animVISPP, 10);
-        bool bHOMEaOn = getAnimControllerState(animHOMEPP, 10);
-        bool bVISrOn = getAnimControllerState(animVISRed, 10);
-        bool bVISaOn = getAnimControllerState(animHOMERed, 10);
+        bool bVISPPOn = getAnimControllerState(animVISPP, 10);
+        bool bHOMEPPOn = getAnimControllerState(animHOMEPP, 10);
+        bool bVISRedOn = getAnimControllerState(animVISRed, 10);
+        bool bHOMERedOn = getAnimControllerState(animHOMERed, 10);
         bool bExtraOn = getAnimControllerState(animExtra, 20);
 
         if (objScene.IsOnline == false)
@@ -883,7 +883,7 @@ namespace HockeyServer
           objScene.SceneDirector.PlayRange(0, 40, true);
         }
 
-        if (setAccuracy == false)
+        if (bShowExtra == false)
         {
           if (bExtraOn && m_bShootoutOn == false) // Don't play it on off as it needs pos 10 for alignment
           {
@@ -894,37 +894,37 @@ namespace HockeyServer
           
         if (bShowHomTitle == false)
         {
-          if (bHOMEaOn == true) playAnimController(animHOMEPP, false, 10, true);
+          if (bHOMEPPOn == true) playAnimController(animHOMEPP, false, 10, true);
         }
 
         if (bShowVisTitle == false)
         {
-          if (bHOMErOn == true) playAnimController(animVISPP, false, 10, true);
+          if (bVISPPOn == true) playAnimController(animVISPP, false, 10, true);
         }
 
         if (bShowHomLogo == false)
         {
-          if (bVISaOn == true) playAnimController(animHOMERed, false, 10, true);
+          if (bHOMERedOn == true) playAnimController(animHOMERed, false, 10, true);
         }
 
         if (bShowVisLogo == false)
         {
-          if (bVISrOn == true) playAnimController(animVISRed, false, 10, true);
+          if (bVISRedOn == true) playAnimController(animVISRed, false, 10, true);
         }
 
-        if (bShowHomLogo == true && bVISaOn == false)
+        if (bShowHomLogo == true && bHOMERedOn == false)
           playAnimController(animHOMERed, true, 10, true);
 
-        if (bShowVisLogo == true && bVISrOn == false)
+        if (bShowVisLogo == true && bVISRedOn == false)
           playAnimController(animVISRed, true, 10, true);
 
-        if (bShowHomTitle == true && bHOMEaOn == false)
+        if (bShowHomTitle == true && bHOMEPPOn == false)
           playAnimController(animHOMEPP, true, 10, bWait);
 
-        if (bShowVisTitle == true && bHOMErOn == false)
+        if (bShowVisTitle == true && bVISPPOn == false)
           playAnimController(animVISPP, true, 10, bWait);
 
-        if (setAccuracy == true && bExtraOn == false)
+        if (bShowExtra == true && bExtraOn == false)
           playAnimController(animExtra, true, 20, false);
 
         m_bScoreBugOn = true;
