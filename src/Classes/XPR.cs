@@ -4814,15 +4814,15 @@ namespace HockeyServer
     #region local methods
 
     //-----------------------------------------------------------------
-    private void CalcPenClock(out XPR.ManAdvantage ma, out bool ppForHome,
+    private void CalcPenClock(out ManAdvantage ma, out bool ppForHome,
      out string penClock, out string strVPen1Clock, out string strVPen2Clock, out string strHPen1Clock, out string strHPen2Clock,
      out string strVPen1Num, out string strVPen2Num, out string strHPen1Num, out string strHPen2Num)
     {
-      int pltest = vPen1;
-      int pLtest = vPen2;
+      int nVPen1 = vPen1;
+      int nVPen2 = vPen2;
       
-      int pltest2 = hPen1;
-      int pLtest2 = hPen2;
+      int nHPen1 = hPen1;
+      int nHPen2 = hPen2;
       
       ma = ManAdvantage.MA_5on5;
       ppForHome = true;
@@ -4830,7 +4830,7 @@ namespace HockeyServer
       strVPen1Clock = strVPen2Clock = strHPen1Clock = strHPen2Clock = string.Empty;
       strVPen1Num = strVPen2Num = strHPen1Num = strHPen2Num = string.Empty;
 
-      if (pltest == 0 && pLtest == 0 && pltest2 == 0 && pLtest2 == 0)
+      if (nVPen1 == 0 && nVPen2 == 0 && nHPen1 == 0 && nHPen2 == 0)
       {
         ma = ManAdvantage.MA_5on5;
         ppForHome = true;
@@ -4839,33 +4839,33 @@ namespace HockeyServer
       }
 
       /*** 4 on 4 test ***/
-      if ((pltest != 0 && pLtest == 0) || (pltest == 0 && pLtest != 0))
+      if ((nVPen1 != 0 && nVPen2 == 0) || (nVPen1 == 0 && nVPen2 != 0))
       {
-        if ((pltest2 != 0 && pLtest2 == 0) || (pltest2 == 0 && pLtest2 != 0))
+        if ((nHPen1 != 0 && nHPen2 == 0) || (nHPen1 == 0 && nHPen2 != 0))
         {
           ma = ManAdvantage.MA_4on4;
           ppForHome = true;
           penClock = string.Empty;
 
-          if (pltest2 != 0)
+          if (nHPen1 != 0)
           {
-            strHPen1Clock = (pltest2 / 60).ToString() + ":" + (pltest2 % 60).ToString("0#");
+            strHPen1Clock = (nHPen1 / 60).ToString() + ":" + (nHPen1 % 60).ToString("0#");
             strHPen1Num = hPen1Player;
           }
           else
           {
-            strHPen1Clock = (pLtest2 / 60).ToString() + ":" + (pLtest2 % 60).ToString("0#");
+            strHPen1Clock = (nHPen2 / 60).ToString() + ":" + (nHPen2 % 60).ToString("0#");
             strHPen1Num = hPen2Player;
           }
 
-          if (pltest != 0)
+          if (nVPen1 != 0)
           {
-            strVPen1Clock = (pltest / 60).ToString() + ":" + (pltest % 60).ToString("0#");
+            strVPen1Clock = (nVPen1 / 60).ToString() + ":" + (nVPen1 % 60).ToString("0#");
             strVPen1Num = vPen1Player;
           }
           else
           {
-            strVPen1Clock = (pLtest / 60).ToString() + ":" + (pLtest % 60).ToString("0#");
+            strVPen1Clock = (nVPen2 / 60).ToString() + ":" + (nVPen2 % 60).ToString("0#");
             strVPen1Num = vPen2Player;
           }
           
@@ -4875,21 +4875,21 @@ namespace HockeyServer
       /*** 4 on 4 test ***/
 
       /*** 5 on 4 test ***/
-      if ((pltest != 0 && pLtest == 0) || (pltest == 0 && pLtest != 0))
+      if ((nVPen1 != 0 && nVPen2 == 0) || (nVPen1 == 0 && nVPen2 != 0))
       {
-        if (pltest2 == 0 && pLtest2 == 0)
+        if (nHPen1 == 0 && nHPen2 == 0)
         {
           ma = ManAdvantage.MA_5on4;
           ppForHome = true;
 
-          if (pltest != 0)
+          if (nVPen1 != 0)
           {
-            strVPen1Clock = (pltest / 60).ToString() + ":" + (pltest % 60).ToString("0#");
+            strVPen1Clock = (nVPen1 / 60).ToString() + ":" + (nVPen1 % 60).ToString("0#");
             strVPen1Num = vPen1Player;
           }
           else
           {
-            strVPen1Clock = (pLtest / 60).ToString() + ":" + (pLtest % 60).ToString("0#");
+            strVPen1Clock = (nVPen2 / 60).ToString() + ":" + (nVPen2 % 60).ToString("0#");
             strVPen1Num = vPen2Player;
           }
 
@@ -4898,21 +4898,21 @@ namespace HockeyServer
         }
       }
 
-      if ((pltest2 != 0 && pLtest2 == 0) || (pltest2 == 0 && pLtest2 != 0))
+      if ((nHPen1 != 0 && nHPen2 == 0) || (nHPen1 == 0 && nHPen2 != 0))
       {
-        if (pltest == 0 && pLtest == 0)
+        if (nVPen1 == 0 && nVPen2 == 0)
         {
           ma = ManAdvantage.MA_5on4;
           ppForHome = false;
 
-          if (pltest2 != 0)
+          if (nHPen1 != 0)
           {
-            strHPen1Clock = (pltest2 / 60).ToString() + ":" + (pltest2 % 60).ToString("0#");
+            strHPen1Clock = (nHPen1 / 60).ToString() + ":" + (nHPen1 % 60).ToString("0#");
             strHPen1Num = hPen1Player;
           }
           else
           {
-            strHPen1Clock = (pLtest2 / 60).ToString() + ":" + (pLtest2 % 60).ToString("0#");
+            strHPen1Clock = (nHPen2 / 60).ToString() + ":" + (nHPen2 % 60).ToString("0#");
             strHPen1Num = hPen2Player;
           }
 
@@ -4923,17 +4923,17 @@ namespace HockeyServer
       /*** 5 on 4 test ***/
 
       /*** 5 on 5 with penalties test ***/
-      if (pltest != 0 && pLtest != 0 && pltest2 != 0 && pLtest2 != 0)
+      if (nVPen1 != 0 && nVPen2 != 0 && nHPen1 != 0 && nHPen2 != 0)
       {
         ma = ManAdvantage.MA_3on3;
         ppForHome = true;
         penClock = string.Empty;
 
-        strHPen1Clock = (pltest2 / 60).ToString() + ":" + (pltest2 % 60).ToString("0#");
-        strHPen2Clock = (pLtest2 / 60).ToString() + ":" + (pLtest2 % 60).ToString("0#");
+        strHPen1Clock = (nHPen1 / 60).ToString() + ":" + (nHPen1 % 60).ToString("0#");
+        strHPen2Clock = (nHPen2 / 60).ToString() + ":" + (nHPen2 % 60).ToString("0#");
 
-        strVPen1Clock = (pltest / 60).ToString() + ":" + (pltest % 60).ToString("0#");
-        strVPen2Clock = (pLtest / 60).ToString() + ":" + (pLtest % 60).ToString("0#");
+        strVPen1Clock = (nVPen1 / 60).ToString() + ":" + (nVPen1 % 60).ToString("0#");
+        strVPen2Clock = (nVPen2 / 60).ToString() + ":" + (nVPen2 % 60).ToString("0#");
 
         strHPen1Num = hPen1Player;
         strHPen2Num = hPen2Player;
@@ -4946,105 +4946,105 @@ namespace HockeyServer
       /*** 5 on 5 with penalties test ***/
 
       /*** 5 on 3 tests ***/
-      if (pltest == 0 && pLtest == 0 && pltest2 != 0 && pLtest2 != 0)
+      if (nVPen1 == 0 && nVPen2 == 0 && nHPen1 != 0 && nHPen2 != 0)
       {
         ma = ManAdvantage.MA_5on3;
         ppForHome = false;
 
-        strHPen1Clock = (pltest2 / 60).ToString() + ":" + (pltest2 % 60).ToString("0#");
-        strHPen2Clock = (pLtest2 / 60).ToString() + ":" + (pLtest2 % 60).ToString("0#");
+        strHPen1Clock = (nHPen1 / 60).ToString() + ":" + (nHPen1 % 60).ToString("0#");
+        strHPen2Clock = (nHPen2 / 60).ToString() + ":" + (nHPen2 % 60).ToString("0#");
         
         strHPen1Num = hPen1Player;
         strHPen2Num = hPen2Player;
 
-        penClock = pltest2 > pLtest2 ? strHPen2Clock : strHPen1Clock;
+        penClock = nHPen1 > nHPen2 ? strHPen2Clock : strHPen1Clock;
 
         return;
       }
 
-      if (pltest2 == 0 && pLtest2 == 0 && pltest != 0 && pLtest != 0)
+      if (nHPen1 == 0 && nHPen2 == 0 && nVPen1 != 0 && nVPen2 != 0)
       {
         ma = ManAdvantage.MA_5on3;
         ppForHome = true;
 
-        strVPen1Clock = (pltest / 60).ToString() + ":" + (pltest % 60).ToString("0#");
-        strVPen2Clock = (pLtest / 60).ToString() + ":" + (pLtest % 60).ToString("0#");
+        strVPen1Clock = (nVPen1 / 60).ToString() + ":" + (nVPen1 % 60).ToString("0#");
+        strVPen2Clock = (nVPen2 / 60).ToString() + ":" + (nVPen2 % 60).ToString("0#");
 
         strVPen1Num = vPen1Player;
         strVPen2Num = vPen2Player;
 
-        penClock = pltest > pLtest ? strVPen2Clock : strVPen1Clock;
+        penClock = nVPen1 > nVPen2 ? strVPen2Clock : strVPen1Clock;
 
         return;
       }
       /*** 5 on 3 tests ***/
 
       /*** 4 on 3 tests ***/
-      if ((pltest != 0 && pLtest == 0) || (pltest == 0 && pLtest != 0))
+      if ((nVPen1 != 0 && nVPen2 == 0) || (nVPen1 == 0 && nVPen2 != 0))
       {
-        if (pltest2 != 0 && pLtest2 != 0)
+        if (nHPen1 != 0 && nHPen2 != 0)
         {
           ma = ManAdvantage.MA_4on3;
           ppForHome = false;
 
-          strHPen1Clock = (pltest2 / 60).ToString() + ":" + (pltest2 % 60).ToString("0#");
-          strHPen2Clock = (pLtest2 / 60).ToString() + ":" + (pLtest2 % 60).ToString("0#");
+          strHPen1Clock = (nHPen1 / 60).ToString() + ":" + (nHPen1 % 60).ToString("0#");
+          strHPen2Clock = (nHPen2 / 60).ToString() + ":" + (nHPen2 % 60).ToString("0#");
           
           strHPen1Num = hPen1Player;
           strHPen2Num = hPen2Player;
 
-          int selPen = pltest != 0 ? pltest : pLtest;
+          int nSelPen = nVPen1 != 0 ? nVPen1 : nVPen2;
 
-          if (pltest != 0)
+          if (nVPen1 != 0)
           {
-            strVPen1Clock = (pltest / 60).ToString() + ":" + (pltest % 60).ToString("0#");
+            strVPen1Clock = (nVPen1 / 60).ToString() + ":" + (nVPen1 % 60).ToString("0#");
             strVPen1Num = vPen1Player;
           }
           else
           {
-            strVPen1Clock = (pLtest / 60).ToString() + ":" + (pLtest % 60).ToString("0#");
+            strVPen1Clock = (nVPen2 / 60).ToString() + ":" + (nVPen2 % 60).ToString("0#");
             strVPen1Num = vPen2Player;
           }
 
-          if (pltest2 >= selPen && pLtest2 >= selPen)
-            penClock = pltest2 > pLtest2 ? strHPen1Clock : strHPen2Clock;
+          if (nHPen1 >= nSelPen && nHPen2 >= nSelPen)
+            penClock = nHPen1 > nHPen2 ? strHPen1Clock : strHPen2Clock;
           else
-            penClock = pltest2 > pLtest2 ? strHPen2Clock : strHPen1Clock;
+            penClock = nHPen1 > nHPen2 ? strHPen2Clock : strHPen1Clock;
 
           return;
         }
       }
 
-      if ((pltest2 != 0 && pLtest2 == 0) || (pltest2 == 0 && pLtest2 != 0))
+      if ((nHPen1 != 0 && nHPen2 == 0) || (nHPen1 == 0 && nHPen2 != 0))
       {
-        if (pltest != 0 && pLtest != 0)
+        if (nVPen1 != 0 && nVPen2 != 0)
         {
           ma = ManAdvantage.MA_4on3;
           ppForHome = true;
 
-          strVPen1Clock = (pltest / 60).ToString() + ":" + (pltest % 60).ToString("0#");
-          strVPen2Clock = (pLtest / 60).ToString() + ":" + (pLtest % 60).ToString("0#");
+          strVPen1Clock = (nVPen1 / 60).ToString() + ":" + (nVPen1 % 60).ToString("0#");
+          strVPen2Clock = (nVPen2 / 60).ToString() + ":" + (nVPen2 % 60).ToString("0#");
 
           strVPen1Num = vPen1Player;
           strVPen2Num = vPen2Player;
 
-          int selPen = pltest2 != 0 ? pltest2 : pLtest2;
+          int nSelPen = nHPen1 != 0 ? nHPen1 : nHPen2;
 
-          if (pltest2 != 0)
+          if (nHPen1 != 0)
           {
-            strHPen1Clock = (pltest2 / 60).ToString() + ":" + (pltest2 % 60).ToString("0#");
+            strHPen1Clock = (nHPen1 / 60).ToString() + ":" + (nHPen1 % 60).ToString("0#");
             strHPen1Num = hPen1Player;
           }
           else
           {
-            strHPen1Clock = (pLtest2 / 60).ToString() + ":" + (pLtest2 % 60).ToString("0#");
+            strHPen1Clock = (nHPen2 / 60).ToString() + ":" + (nHPen2 % 60).ToString("0#");
             strHPen1Num = hPen2Player;
           }
 
-          if (pltest >= selPen && pLtest >= selPen)
-            penClock = pltest > pLtest ? strVPen1Clock : strVPen2Clock;
+          if (nVPen1 >= nSelPen && nVPen2 >= nSelPen)
+            penClock = nVPen1 > nVPen2 ? strVPen1Clock : strVPen2Clock;
           else
-            penClock = pltest > pLtest ? strVPen2Clock : strVPen1Clock;
+            penClock = nVPen1 > nVPen2 ? strVPen2Clock : strVPen1Clock;
         }
       }
       /*** 4 on 3 tests ***/
