@@ -1057,12 +1057,12 @@ namespace HockeyServer
             int nShotNum = nPos + nBaseShotNum;
 
             ShootOutResult entry = null;
-            for (int nEntryCount = 0; nEntryCount < m_lstShootOuts.Count; nEntryCount++)
+            for (int nEntry = 0; nEntry < m_lstShootOuts.Count; nEntry++)
             {
-              if (m_lstShootOuts[nEntryCount].ShotNum == nShotNum && m_lstShootOuts[nEntryCount].IsHomeTeam == bIsHomeTeam)
+              if (m_lstShootOuts[nEntry].ShotNum == nShotNum && m_lstShootOuts[nEntry].IsHomeTeam == bIsHomeTeam)
               {
                 if (nShotNum > nCurShotNum) nCurShotNum = nShotNum;
-                entry = m_lstShootOuts[nEntryCount];
+                entry = m_lstShootOuts[nEntry];
                 break;
               }
             }
@@ -1086,15 +1086,15 @@ namespace HockeyServer
 
         m_xpEngine.UnLock();
 
-        xpAnimController animShootOutForVis = getSceneAnimController(objScene, "AnimShootOut");
+        xpAnimController animShootOut = getSceneAnimController(objScene, "AnimShootOut");
         xpAnimController animExtra = getSceneAnimController(objScene, "AnimExtra");
 
-        int nEnd = (animShootOutForVis != null) ? animShootOutForVis.Duration : 30;
+        int nEnd = (animShootOut != null) ? animShootOut.Duration : 30;
 
         int nStart = 0;
         if (bWasShootoutOn == false)
         {
-          playAnimController(animShootOutForVis, true, nStart, nEnd, false);
+          playAnimController(animShootOut, true, nStart, nEnd, false);
           if (m_nSOShotNumGrp > 1)
           {
             setSceneTextValue(objScene, "Custom Text", "SHOOTER " + nCurShotNum.ToString());
@@ -1149,16 +1149,16 @@ namespace HockeyServer
 
       // Animate the Shootout Off State
       xpScene objScene = m_sceneBug;
-      xpAnimController animShootOutForVis = getSceneAnimController(objScene, "AnimShootOut");
+      xpAnimController animShootOut = getSceneAnimController(objScene, "AnimShootOut");
       xpAnimController animExtra = getSceneAnimController(objScene, "AnimExtra");
         
-      int nEnd = (animShootOutForVis != null) ? animShootOutForVis.Duration : 30;
+      int nEnd = (animShootOut != null) ? animShootOut.Duration : 30;
 
       int nStart = 0;
       if (objScene.IsOnline == true)
       {
         if (animExtra != null) playAnimController(animExtra, false, 20, true);
-        playAnimController(animShootOutForVis, false, nStart, nEnd, true);
+        playAnimController(animShootOut, false, nStart, nEnd, true);
         if (m_bScoreBugOn == false)
           this.BugOff();
         else
@@ -1166,7 +1166,7 @@ namespace HockeyServer
       }
       else
       {
-        animShootOutForVis.Position = 0;
+        animShootOut.Position = 0;
         if(animExtra != null) animExtra.Position = 0;
       }
     }
@@ -1734,13 +1734,13 @@ namespace HockeyServer
         if (strStatsType == "Goal Scored")
         {
           setSceneObjectVisible(objScene, "Goal Scored", true);
-          ArrayList alsInfo2 = getPlayerStatsInfoForType(alsStats, "Info");
-          string strText2 = string.Empty;
-          if (alsInfo2 != null) strText2 = (string)alsInfo2[0];
+          ArrayList alsInfo = getPlayerStatsInfoForType(alsStats, "Info");
+          string strText = string.Empty;
+          if (alsInfo != null) strText = (string)alsInfo[0];
           int nNum = 0;
-          int.TryParse(strText2, out nNum);
-          strText2 = Utilities.ThIt(nNum, false) + " GOAL";
-          setSceneTextValue(objScene, "Goal Scored text", strText2);
+          int.TryParse(strText, out nNum);
+          strText = Utilities.ThIt(nNum, false) + " GOAL";
+          setSceneTextValue(objScene, "Goal Scored text", strText);
         }
         else
           setSceneObjectVisible(objScene, "Goal Scored", false);
@@ -2124,8 +2124,8 @@ namespace HockeyServer
           string strHS = string.Empty;
           string strTeam = string.Empty;
 
-          string[,] tmpArr = new string[nLine, 2];
-          string[] arrLines2 = nBullets > 0 ? new string[nBullets] : null;
+          string[,] arrLineValues = new string[nLine, 2];
+          string[] arrBulletValues = nBullets > 0 ? new string[nBullets] : null;
 
           ArrayList alsDetails = (ArrayList)alsHeroes[i];
           for (int j = 0; j < alsDetails.Count; j++)
@@ -2157,21 +2157,21 @@ namespace HockeyServer
               int nStat = -1;
               int.TryParse(strDetail.Substring(5), out nStat);
               if (nStat >= 0 && nStat < nLine)
-                tmpArr[nStat, 0] = strValue;
+                arrLineValues[nStat, 0] = strValue;
             }
             else if (strDetail.StartsWith("Value"))
             {
               int nValue = -1;
               int.TryParse(strDetail.Substring(5), out nValue);
               if (nValue >= 0 && nValue < nLine)
-                tmpArr[nValue, 1] = strValue;
+                arrLineValues[nValue, 1] = strValue;
             }
             else if (strDetail.StartsWith("Bullet"))
             {
               int nBullet = -1;
               int.TryParse(strDetail.Substring(6), out nBullet);
               if (nBullet >= 0 && nBullet < nBullets)
-                arrLines2[nBullet] = strValue;
+                arrBulletValues[nBullet] = strValue;
             }
           }
 
@@ -2193,10 +2193,10 @@ namespace HockeyServer
           {
             for (int j = 0; j < nBullets; j++)
             {
-              if (string.IsNullOrEmpty(arrLines2[j]) == false)
+              if (string.IsNullOrEmpty(arrBulletValues[j]) == false)
               {
                 setSceneObjectVisible(objScene, arrBullets[i, j], true);
-                setSceneTextValue(objScene, arrBullets[i, j], arrLines2[j]);
+                setSceneTextValue(objScene, arrBullets[i, j], arrBulletValues[j]);
               }
               else
               {
@@ -2209,10 +2209,10 @@ namespace HockeyServer
           {
             for (int j = 0; j < nLine; j++)
             {
-              if (string.IsNullOrEmpty(tmpArr[j, 0]) == false)
+              if (string.IsNullOrEmpty(arrLineValues[j, 0]) == false)
               {
                 setSceneObjectVisible(objScene, arrLines[i, j], true);
-                setSceneTextValue(objScene, arrLines[i, j], tmpArr[j, 0] + " - " + tmpArr[j, 1]);
+                setSceneTextValue(objScene, arrLines[i, j], arrLineValues[j, 0] + " - " + arrLineValues[j, 1]);
               }
               else
               {
@@ -2286,11 +2286,11 @@ namespace HockeyServer
 
         m_xpEngine.Lock();
         
-        xpMaterial objSponsor = null;
-        if (strTeam == vteamFull) objSponsor = m_xpMatVisitorLogo;
-        else if (strTeam == hteamFull) objSponsor = m_xpMatHomeLogo;
+        xpMaterial objTeamLogo = null;
+        if (strTeam == vteamFull) objTeamLogo = m_xpMatVisitorLogo;
+        else if (strTeam == hteamFull) objTeamLogo = m_xpMatHomeLogo;
 
-        setSceneMatValue(objScene, "TeamLogoImg", objSponsor);
+        setSceneMatValue(objScene, "TeamLogoImg", objTeamLogo);
         setSceneTextValue(objScene, "HeadTitletxt", strTitle);
         setSceneTextValue(objScene, "HeaderTxt1", strStatTitle1);
         setSceneTextValue(objScene, "HeaderTxt2", strStatTitle2);
@@ -3934,8 +3934,8 @@ namespace HockeyServer
 
         for (int i = 0; i < nPlayerCount; i++)
         {
-          string nNdx = (i + 1).ToString();
-          string nNdx2 = (i + 11).ToString();
+          string strNdx = (i + 1).ToString();
+          string strNdx2 = (i + 11).ToString();
           bool bShow = false;
           string strVPlayer = string.Empty;
           string strVG = string.Empty;
@@ -3953,19 +3953,19 @@ namespace HockeyServer
               int nVal = strInfo.IndexOf('=');
               if (nVal > 0)
               {
-                string strValue = strInfo.Substring(0, nVal);
+                string strField = strInfo.Substring(0, nVal);
                 strInfo = strInfo.Substring(nVal + 1).Trim();
-                if (strValue == "Name")
+                if (strField == "Name")
                 {
                   strVPlayer = strInfo;
                   bShow = true;
                 }
-                else if (strValue == "G")
+                else if (strField == "G")
                 {
                   strVG = strInfo;
                   bShow = true;
                 }
-                else if (strValue == "A")
+                else if (strField == "A")
                 {
                   strVA = strInfo;
                   bShow = true;
@@ -3983,19 +3983,19 @@ namespace HockeyServer
               int nVal = strInfo.IndexOf('=');
               if (nVal > 0)
               {
-                string strValue = strInfo.Substring(0, nVal);
+                string strField = strInfo.Substring(0, nVal);
                 strInfo = strInfo.Substring(nVal + 1).Trim();
-                if (strValue == "Name")
+                if (strField == "Name")
                 {
                   strHPlayer = strInfo;
                   bShow = true;
                 }
-                else if (strValue == "G")
+                else if (strField == "G")
                 {
                   strHG = strInfo;
                   bShow = true;
                 }
-                else if (strValue == "A")
+                else if (strField == "A")
                 {
                   strHA = strInfo;
                   bShow = true;
@@ -4006,20 +4006,20 @@ namespace HockeyServer
 
           if (bShow == true) nLastNdx = i;
 
-          setSceneTextValue(objScene, "TeameNameTxt" + nNdx, strVPlayer);
-          setSceneTextValue(objScene, "GPScoreTxt" + nNdx, strVG);
-          setSceneTextValue(objScene, "PTSScoreTxt" + nNdx, strVA);
+          setSceneTextValue(objScene, "TeameNameTxt" + strNdx, strVPlayer);
+          setSceneTextValue(objScene, "GPScoreTxt" + strNdx, strVG);
+          setSceneTextValue(objScene, "PTSScoreTxt" + strNdx, strVA);
 
-          setSceneTextValue(objScene, "TeameNameTxt" + nNdx2, strHPlayer);
-          setSceneTextValue(objScene, "GPScoreTxt" + nNdx2, strHG);
-          setSceneTextValue(objScene, "PTSScoreTxt" + nNdx2, strHA);
+          setSceneTextValue(objScene, "TeameNameTxt" + strNdx2, strHPlayer);
+          setSceneTextValue(objScene, "GPScoreTxt" + strNdx2, strHG);
+          setSceneTextValue(objScene, "PTSScoreTxt" + strNdx2, strHA);
         }
 
         for (int i = 0; i < nPlayerCount; i++)
         {
-          string nNdx = (i + 1).ToString();
+          string strNdx = (i + 1).ToString();
 
-          setSceneObjectVisible(objScene, "StandingLineGrp" + nNdx, (i <= nLastNdx));
+          setSceneObjectVisible(objScene, "StandingLineGrp" + strNdx, (i <= nLastNdx));
         }
 
         m_xpEngine.UnLock();
@@ -4354,9 +4354,9 @@ namespace HockeyServer
       if (nPeriod < 1)
       {
         int nTot = 0;
-        int nNPN = bVisitor ? 0 : 1;
+        int nTeamNdx = bVisitor ? 0 : 1;
         for (int i = 0; i < m_arrPPCount.GetLength(1); i++)
-          nTot += m_arrPPCount[nNPN, i];
+          nTot += m_arrPPCount[nTeamNdx, i];
 
         return nTot;
       }
@@ -4401,9 +4401,9 @@ namespace HockeyServer
       if (nPeriod < 1)
       {
         int nTot = 0;
-        int nNPN = bVisitor ? 0 : 1;
+        int nTeamNdx = bVisitor ? 0 : 1;
         for (int i = 0; i < m_arrPPSuccess.GetLength(1); i++)
-          nTot += m_arrPPSuccess[nNPN, i];
+          nTot += m_arrPPSuccess[nTeamNdx, i];
         return nTot;
       }
 
@@ -4447,9 +4447,9 @@ namespace HockeyServer
       if (nPeriod < 1)
       {
         int nTot = 0;
-        int nNPN = bVisitor ? 0 : 1;
+        int nTeamNdx = bVisitor ? 0 : 1;
         for (int i = 0; i < m_arrShotsOnGoals.GetLength(1); i++)
-          nTot += m_arrShotsOnGoals[nNPN, i];
+          nTot += m_arrShotsOnGoals[nTeamNdx, i];
         return nTot;
       }
 
@@ -5216,8 +5216,8 @@ namespace HockeyServer
     {
       xpBaseObject objBase = null;
 
-      int nFoodPos = strObjName.IndexOf('|');
-      if (nFoodPos > 0)
+      int nPipePos = strObjName.IndexOf('|');
+      if (nPipePos > 0)
       {
         string[] arrSubPath = strObjName.Split('|');
         if (objScene.ObjectExistsByName(arrSubPath[0])) objScene.GetObjectByName(arrSubPath[0], out objBase);
@@ -5448,16 +5448,16 @@ namespace HockeyServer
       {
         try
         {
-          xpBaseShader shdVisLogo = null;
+          xpBaseShader shdTeamLogo = null;
           if (objTeamLogo.ShaderExistsByName("Texture2D"))
-            objTeamLogo.GetShaderByName("Texture2D", ref shdVisLogo);
+            objTeamLogo.GetShaderByName("Texture2D", ref shdTeamLogo);
           else if (objTeamLogo.ShaderExistsByName("Texture 2D"))
-            objTeamLogo.GetShaderByName("Texture 2D", ref shdVisLogo);
+            objTeamLogo.GetShaderByName("Texture 2D", ref shdTeamLogo);
           else if (objTeamLogo.ShaderExistsByName("Texture"))
-            objTeamLogo.GetShaderByName("Texture", ref shdVisLogo);
+            objTeamLogo.GetShaderByName("Texture", ref shdTeamLogo);
 
-          if (shdVisLogo != null)
-            shdVisLogo.SetFileName(strLogoPath);
+          if (shdTeamLogo != null)
+            shdTeamLogo.SetFileName(strLogoPath);
           else
           {
             ErrorLog.Log(ErrorLogType._ERROR, strActionName + ": Unable to change the Team Logo. Reason: 'Texture2D', 'Texture 2D', 'Texture' shaders not found");
@@ -5552,8 +5552,8 @@ namespace HockeyServer
       {
         try
         {
-          xpBaseShader shhHeadshot = null;
-          if (objHeadshotMat.GetShaderByName("Texture2D", ref shhHeadshot)) shhHeadshot.SetFileName(strHeadshotPath);
+          xpBaseShader shdHeadshot = null;
+          if (objHeadshotMat.GetShaderByName("Texture2D", ref shdHeadshot)) shdHeadshot.SetFileName(strHeadshotPath);
         }
         catch (Exception er)
         {
