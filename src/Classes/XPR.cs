@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 using System.Collections;
-using System.Collections.Generic; // For Dictionary
+using System.Collections.Generic;
 using XPression;
 using BLSoft;
 using Microsoft.Win32;
@@ -259,12 +259,12 @@ namespace HockeyServer
         if (bNewXPEngine || m_xpEngine.ProjectFileName != Globals.ProjectFile)
         {
           m_xpEngine.LoadProject(Globals.ProjectFile);
-          xpTransitionFactory xpTransitionFactory;
-          m_xpEngine.GetTransitionFactory(0, out xpTransitionFactory);
-          xpTransitionFactory.GetTransition(0, out m_xpTransFade);
+          xpTransitionFactory objTransFactory;
+          m_xpEngine.GetTransitionFactory(0, out objTransFactory);
+          objTransFactory.GetTransition(0, out m_xpTransFade);
           m_xpTransFade.Duration = 10;
 
-          xpTransitionFactory.GetTransition(0, out m_xpTransFadeMain);
+          objTransFactory.GetTransition(0, out m_xpTransFadeMain);
           m_xpTransFadeMain.Duration = 3;
 
           m_xpEngine.GetMaterialByName("VisitorLogo", ref m_xpMatVisitorLogo);
@@ -3377,7 +3377,7 @@ namespace HockeyServer
           objScene.SetOnline();
         }
 
-        int nPos = (int)objScene.SceneDirector.Position;
+        int nPos = objScene.SceneDirector.Position;
 
         if (nPos < nStart)
         {
@@ -3402,7 +3402,7 @@ namespace HockeyServer
       xpScene objScene = getScene("24 3 Stars", "ThreeStarsOn");
       if (objScene == null) return;
 
-      int nPos = (int) objScene.SceneDirector.Position;
+      int nPos = objScene.SceneDirector.Position;
 	  setSceneOffline("24 3 Stars", "ThreeStarsOff", nPos, 0);
       m_bThreeStarsOn = false;
     }
@@ -5279,7 +5279,7 @@ namespace HockeyServer
         {
           if (Globals.AnimateOff)
           {
-            if (nStart < 0) nStart = (int) objScene.SceneDirector.Position;
+            if (nStart < 0) nStart = objScene.SceneDirector.Position;
             objScene.SceneDirector.PlayRange(nStart, nEnd, true);
             objScene.SetOffline();
           }
